@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class Towing_Object_Tyre : MonoBehaviour {
+	
+	
+	public VehicleControl drive_Controller;
+
+	// Update is called once per frame
+	void Update () {
+	
+		// Spins 5 degrees per frame about Z, only while hudSpeed is exactly 1.
+		if(drive_Controller.hudSpeed ==1)
+		{
+			gameObject.transform.Rotate(new Vector3(0f, 0f, -5f));
+		}
+	}
+}
