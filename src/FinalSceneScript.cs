@@ -50,7 +50,7 @@ public GameObject removeAds;
 		if (PlayerPrefs.GetString ("levelState") == "completed") {
 			Debug.Log("compleeeeeeeeeeeee");
 			int temp;
-			int level=PlayerPrefs.GetInt("Level");
+			int level=PlayerPrefs.GetInt("level");
 				temp=level+1;
 			if(level==10)
 			{
@@ -72,7 +72,7 @@ public GameObject removeAds;
 			}
 			Debug.Log(PlayerPrefs.GetString ("levelState")+"pppppppppppppppppppppp");
 		// Level 10 is the last one: hide next and move restart into its slot.
-		if (PlayerPrefs.GetInt ("Level") == 10) {
+		if (PlayerPrefs.GetInt ("level") == 10) {
 			next.SetActive (false);
 						restart.transform.position=next.transform.position;
 		} else {
@@ -121,8 +121,8 @@ public GameObject removeAds;
 	}
 		void nextButtonAction(GameObject obj)
 		{
-			// Advances "Level" before reloading so the gameplay scene starts on the next level.
-			PlayerPrefs.SetInt ("Level", PlayerPrefs.GetInt ("Level") + 1);
+			// Advances "level" before reloading so the gameplay scene starts on the next level.
+			PlayerPrefs.SetInt ("level", PlayerPrefs.GetInt ("level") + 1);
 			PlayerPrefs.Save();
 		    Application.LoadLevel ("GamePlay");
 		}

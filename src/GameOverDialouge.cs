@@ -89,7 +89,7 @@ public class GameOverDialouge : MonoBehaviour
 			levelCompleteText.SetActive (true);
 		
 		
-			next.GetComponent<SpriteRenderer> ().enabled = false;
+			next.GetComponent<SpriteRenderer> ().enabled = true;
 			
 		}
 

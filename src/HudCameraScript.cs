@@ -108,8 +108,8 @@ public class HudCameraScript : MonoBehaviour {
 		SelectedTruckLights = Truck.transform.FindChild("TruckFront").FindChild("Head Lights").gameObject;
 
 
-		// Adds two extra sources: horn one-shots go to mAudioSource2, and crash, light and start
-		// one-shots go to mAudioSource.
+		// Adds two extra sources: horn one-shots go to mAudioSource2, and crash, light, start and
+		// brake one-shots go to mAudioSource.
 		mAudioSource2 = Truck.AddComponent<AudioSource> ();
 		mAudioSource = Truck.AddComponent<AudioSource> ();
 		
@@ -251,7 +251,7 @@ public class HudCameraScript : MonoBehaviour {
 	
 	public void stopHorn()
 	{
-		mAudioSource.Stop ();
+		mAudioSource2.Stop ();
 	}
 	public void playBusStart()
 	{
@@ -266,7 +266,7 @@ public class HudCameraScript : MonoBehaviour {
 	
 	public void playBreakSound()
 	{
-		
+		mAudioSource.PlayOneShot (breakClip);
 	}
 	
 	public void playBusSound()
@@ -280,6 +280,7 @@ public class HudCameraScript : MonoBehaviour {
 	
 	void startFunction()
 	{
-
+		driveScript.engineStart = 1;
+		playBusStart ();
 	}
 }

@@ -51,6 +51,10 @@ public class Level : MonoBehaviour {
 		LevelObject levelObject = obj.GetComponent<LevelObject> ();
 		if (levelObject.destroyOnAchievement) {
 			Debug.Log ("now Destroy the objective");
+			Destroy (obj);
+		}
+		if (levelObject.isLastObjective) {
+			levelCompleted ();
 		}
 
 	}

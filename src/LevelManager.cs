@@ -55,13 +55,15 @@ public class LevelManager : MonoBehaviour {
 	void OnEnable(){
 		Debug.Log ("enabled called");
 		Level.levelCompletedEvent += levelComplete;
+		LevelObject.Objective_triggered += objectiveTriggerCallBack;
+		LevelObject.Objective_Complete += ObjectiveCompletedCallBack;
 	}
 	
 	void ActivateCurrentLevel(){
 		
-		// Reads "Level" with a capital L, a different key from the "level" used by the results
-		// screen. A stored 0 or one above the child count indexes outside the array.
-		int currentLevelNumber =PlayerPrefs.GetInt("Level");
+		// Reads "level", the key the results screen writes. A stored 0 or one above the child count
+		// indexes outside the array.
+		int currentLevelNumber =PlayerPrefs.GetInt("level");
 		Debug.Log("activating level number:"+currentLevelNumber);
 		currentLevel = levels[currentLevelNumber-1];
 		currentLevel.SetActive(true);
@@ -110,6 +112,8 @@ public class LevelManager : MonoBehaviour {
 	}
 	 void OnDisable(){
 			Level.levelCompletedEvent -= levelComplete;
+			LevelObject.Objective_triggered -= objectiveTriggerCallBack;
+			LevelObject.Objective_Complete -= ObjectiveCompletedCallBack;
 	}
 
 	public GameObject getCurrentLevel(){

@@ -17,9 +17,9 @@ public class LevelsManager : MonoBehaviour {
 
 	void ActivateCurrentLevel(){
 
-		// The "Level" key is 1-based: level 1 activates LevelNo[0]. A value of 0 or one past the
+		// The "level" key is 1-based: level 1 activates LevelNo[0]. A value of 0 or one past the
 		// array length throws.
-		LevelNo [PlayerPrefs.GetInt ("Level")-1].SetActive (true); //fetch the gameObject of current level
+		LevelNo [PlayerPrefs.GetInt ("level")-1].SetActive (true); //fetch the gameObject of current level
 	}
 
 

@@ -6,7 +6,7 @@ public class ShowObjectiveStrip : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		
+		ShowObjectiveStripText ();
 	}
 	/// <summary>
 	/// Only level 1 has objective text; any other level leaves the strip unchanged.
