@@ -8,12 +8,18 @@ public class ResultsTests : SceneTest
 {
 	Camera camera;
 
-	FinalSceneScript MakeFinalScene (int level, string state, int unlocked = 1)
+	// The level and state the game recorded, and the screen's camera.
+	void Record (int level, string state, int unlocked)
 	{
 		PlayerPrefs.SetInt ("level", level);
 		PlayerPrefs.SetInt ("UnlockedLevel", unlocked);
 		PlayerPrefs.SetString ("levelState", state);
 		camera = MakeCamera ("HUDCamera");
+	}
+
+	FinalSceneScript MakeFinalScene (int level, string state, int unlocked = 1)
+	{
+		Record (level, state, unlocked);
 		FinalSceneScript final = Make ("Final Scene").AddComponent<FinalSceneScript> ();
 		final.next = Button ("Next", 2);
 		final.restart = Button ("Restart", 0);
@@ -30,10 +36,7 @@ public class ResultsTests : SceneTest
 
 	GameOverDialouge MakeGameOverDialouge (int level, string state, int unlocked = 1)
 	{
-		PlayerPrefs.SetInt ("level", level);
-		PlayerPrefs.SetInt ("UnlockedLevel", unlocked);
-		PlayerPrefs.SetString ("levelState", state);
-		camera = MakeCamera ("HUDCamera");
+		Record (level, state, unlocked);
 		GameOverDialouge dialog = Make ("Game Over Dialouge").AddComponent<GameOverDialouge> ();
 		dialog.next = Button ("Next", 2);
 		dialog.restart = Button ("Restart", 0);

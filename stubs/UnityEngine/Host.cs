@@ -106,7 +106,7 @@ namespace UnityEngine
 	public static class Time {
 		public const float deltaTime = 0.02f;
 		public static float time { get; internal set; }
-		public static int frameCount { get; internal set; }
+		internal static int frameCount;
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
@@ -178,9 +178,9 @@ namespace UnityEngine
 			values [key] = value;
 		}
 
-		public static string GetString (string key, string defaultValue = "") {
+		public static string GetString (string key) {
 			object value;
-			return values.TryGetValue (key, out value) && value is string ? (string)value : defaultValue;
+			return values.TryGetValue (key, out value) && value is string ? (string)value : "";
 		}
 
 		public static void SetString (string key, string value) {

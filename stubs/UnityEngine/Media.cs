@@ -6,7 +6,7 @@ namespace UnityEngine
 {
 	// Orthographic, looking along +z from its position.
 	public class Camera : Behaviour {
-		public float orthographicSize = 5;
+		const float orthographicSize = 5;
 
 		// The active camera tagged "MainCamera".
 		public static Camera main {

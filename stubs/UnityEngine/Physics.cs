@@ -10,12 +10,11 @@ namespace UnityEngine
 	}
 
 	public class BoxCollider : Collider {
-		public Vector3 center;
 		public Vector3 size = Vector3.one;
 
 		Vector3 Corner (float sign) {
 			Vector3 s = transform.localScale;
-			return transform.position + center + new Vector3 (size.x * s.x, size.y * s.y, size.z * s.z) * (sign / 2);
+			return transform.position + new Vector3 (size.x * s.x, size.y * s.y, size.z * s.z) * (sign / 2);
 		}
 
 		internal bool Overlaps (BoxCollider other) {
