@@ -94,8 +94,10 @@ public class DialogButton : MonoBehaviour
 	}
 	public void Reset()
 	{
-
-
+		// The editor also sends Reset before Start has saved the pose (render is set last there);
+		// there is none to restore then.
+		if (render == null)
+			return;
 
 		transform.position = oldPosition;
 		transform.localScale = oldScale;
@@ -273,7 +275,7 @@ public class DialogButton : MonoBehaviour
 												if (Physics.Raycast (ray, out hit, 100)) {
 														// Construct a ray from the current touch coordinates							
 														
-														if (selected.name == hit.collider.transform.name ) {							
+														if (selected == hit.collider.transform ) {							
 																Debug.Log ("touch inside");
 																
 																if (isTouchDown) {

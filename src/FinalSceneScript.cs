@@ -44,6 +44,12 @@ public GameObject removeAds;
 		mainMenu.GetComponent<DialogButton>().TouchDown_Click_Event+=mainmeuButtonAction;
 		restart.GetComponent<DialogButton>().TouchDown_Click_Event+=reloadAction;
 	}
+	void OnDisable()
+	{
+		next.GetComponent<DialogButton>().TouchDown_Click_Event-=nextButtonAction;
+		mainMenu.GetComponent<DialogButton>().TouchDown_Click_Event-=mainmeuButtonAction;
+		restart.GetComponent<DialogButton>().TouchDown_Click_Event-=reloadAction;
+	}
 
 		// Use this for initialization
 		void Start () {

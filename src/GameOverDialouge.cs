@@ -113,7 +113,6 @@ public class GameOverDialouge : MonoBehaviour
 
 	void OnEnable ()
 	{
-		// Handlers are added on each enable and never removed.
 		next.GetComponent<DialogButton> ().TouchDown_Click_Event += nextButtonAction;
 	
 		mainMenu.GetComponent<DialogButton> ().TouchDown_Click_Event += mainmeuButtonAction;
@@ -157,6 +156,8 @@ public class GameOverDialouge : MonoBehaviour
 
 	void OnDisable ()
 	{
-
+		next.GetComponent<DialogButton> ().TouchDown_Click_Event -= nextButtonAction;
+		mainMenu.GetComponent<DialogButton> ().TouchDown_Click_Event -= mainmeuButtonAction;
+		restart.GetComponent<DialogButton> ().TouchDown_Click_Event -= reloadAction;
 	}
 }

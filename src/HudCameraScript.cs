@@ -58,6 +58,8 @@ public class HudCameraScript : MonoBehaviour {
 	Ray myRay;
 	Ray ray;
 	Touch touch;
+	// The finger that last pressed race or brake; only its release lets go of the pedals.
+	int pedalFinger;
 	
 	//Buttons Sprites
 	public Sprite race1;
@@ -72,8 +74,8 @@ public class HudCameraScript : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		// Reads the lowercase "level" key. Only levels 1, 3, 4, 6, 8 and 10 pick a truck. Any
-		// other value leaves Truck null, so the FindChild lookup below throws.
+		// Reads the lowercase "level" key. Levels 4, 6 and 8 pick the car truck; 1, 3, 10 and any
+		// other level the oil truck.
 		if(PlayerPrefs.GetInt("level") == 1)
 		{
 			Truck = Truck_oil;
@@ -95,7 +97,7 @@ public class HudCameraScript : MonoBehaviour {
 			Truck = Truck_car;
 		}
 
-		else if(PlayerPrefs.GetInt("level") == 10)
+		else
 		{
 			Truck = Truck_oil;
 		}
@@ -139,12 +141,16 @@ public class HudCameraScript : MonoBehaviour {
 				{
 					touchBegainFunctions(hit);
 				}
-				// Runs only if the ending touch still lands on some collider.
 				if(touch.phase == TouchPhase.Ended)
 				{
 					touchEndFunctions(hit);
 				}
 				
+			}
+			// A touch that ends off every collider still releases the pedals.
+			else if(touch.phase == TouchPhase.Ended)
+			{
+				touchEndFunctions(hit);
 			}
 			
 		}
@@ -181,6 +187,7 @@ public class HudCameraScript : MonoBehaviour {
 			else{
 				startButtonHelp.SetActive(false);
 			}
+			pedalFinger = touch.fingerId;
 			raceButton.GetComponent<SpriteRenderer>().sprite = race1;
 			driveScript.accelerator = direction;
 			driveScript.raceOn = true;
@@ -189,6 +196,7 @@ public class HudCameraScript : MonoBehaviour {
 		}
 		if (mhit.collider.gameObject == breakButton.gameObject) {
 			
+			pedalFinger = touch.fingerId;
 			breakButton.GetComponent<SpriteRenderer>().sprite = break1;
 			
 			playBreakSound();
@@ -199,7 +207,7 @@ public class HudCameraScript : MonoBehaviour {
 	void touchEndFunctions(RaycastHit mhit)
 	{
 		// hit is the field just set by the caller's raycast, so it matches mhit.
-		if(hit.collider.gameObject == gearButton.gameObject ){
+		if(hit.collider != null && hit.collider.gameObject == gearButton.gameObject ){
 			// Gear cycles 0, 1, -1, 0. The race press copies direction into accelerator, so at 0
 			// pressing race gives no throttle.
 			if(direction == 0){
@@ -215,14 +223,16 @@ public class HudCameraScript : MonoBehaviour {
 				direction = 0;
 			}
 		}
-		// Any touch that ends on any collider resets both pedal sprites, zeroes the throttle and
-		// releases the brake.
-		raceButton.GetComponent<SpriteRenderer>().sprite = race;
-		breakButton.GetComponent<SpriteRenderer>().sprite = Break;
-		
-		driveScript.accelerator = 0;
-		driveScript.raceOn = false;
-		driveScript.releaseBreak();
+		// The pedal finger's release, wherever it lands, resets both pedal sprites, zeroes the
+		// throttle and releases the brake.
+		if(touch.fingerId == pedalFinger){
+			raceButton.GetComponent<SpriteRenderer>().sprite = race;
+			breakButton.GetComponent<SpriteRenderer>().sprite = Break;
+			
+			driveScript.accelerator = 0;
+			driveScript.raceOn = false;
+			driveScript.releaseBreak();
+		}
 	}
 	
 	

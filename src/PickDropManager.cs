@@ -44,12 +44,12 @@ public class PickDropManager : MonoBehaviour {
 
 	void OnTriggerStay(Collider col)
 	{
-		// Slider value 0 counts as stopped. This check repeats every physics step while the tram
-		// stays inside.
-		if (col.gameObject.tag.Equals("tram") && Slider_Obj.GetComponent<Slider>().value == 0)
+		// Slider value 0 counts as stopped. The stop sequence runs once; PlayAnimation is cleared
+		// below.
+		if (col.gameObject.tag.Equals("tram") && Slider_Obj.GetComponent<Slider>().value == 0 && PlayAnimation)
 		{
 		
-			// Doors play once per entry, and OnTriggerExit re-arms the flag.
+			// Doors play once, with the stop sequence.
 			if(PLayDoorAnimation)
 			{
 				GameObject.Find("door").animation.Play();
@@ -97,9 +97,9 @@ public class PickDropManager : MonoBehaviour {
 	}
 	void OnTriggerExit(Collider col)
 	{
-		// Runs for any collider leaving, not only the tram.
 		PLayDoorAnimation = true;
-		if(PlayAnimation)
+		// Only the tram leaving can miss the objective.
+		if(PlayAnimation && col.gameObject.tag.Equals("tram"))
 		{
 			// Same value string as TramCollision writes; change both together.
 			PlayerPrefs.SetString("levelState","falied");

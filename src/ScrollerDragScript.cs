@@ -110,7 +110,10 @@ public class ScrollerDragScript : MonoBehaviour
 		offset = gameObject.transform.position - cam.ScreenToWorldPoint(new Vector3(Utils.getX(74), touch.y, 10f));
 	}
 	public void Reset() {
-		transform.localPosition = new Vector3 (0,1,0);
+		// The editor also sends Reset before Start has saved the position; there is none to restore then.
+		if (cam == null)
+			return;
+		transform.localPosition = originalPos;
 	}
 	
 	private void OnMouseDragEvent(Vector2 touch)

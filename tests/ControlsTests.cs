@@ -68,6 +68,7 @@ public class ControlsTests : SceneTest
 		Screen.height = 720;
 		MakeCamera ("HUDCamera");
 		GameObject button = Button ("Button", 2, 1);
+		button.GetComponent<DialogButton> ().Reset ();
 		Host.Frame ();
 		Assert.Equal (1.0667f, button.transform.localScale.x, 3);
 		Assert.Equal (1, button.transform.localScale.y);
@@ -194,6 +195,6 @@ public class ControlsTests : SceneTest
 		Input.mouseHeld = false;
 		Host.Frame ();
 		drag.Reset ();
-		Assert.Equal (new Vector3 (0, 1, 0), scroller.transform.localPosition);
+		Assert.Equal (Vector3.zero, scroller.transform.localPosition);
 	}
 }

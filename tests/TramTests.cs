@@ -137,6 +137,18 @@ public class TramTests : SceneTest
 	}
 
 	[Fact]
+	public void AStopRunsOnceWhileTheTramStaysInIt ()
+	{
+		MakeTram (0);
+		MakeStop ("Stop 1", 0).NextObjective = Make ("Stop 2");
+		Host.Run (3.1f);
+		Assert.True (driveCamera.activeSelf && slider.activeSelf);
+		slider.GetComponent<Slider> ().value = 0.5f;
+		Host.Frame ();
+		Assert.Equal (0.5f, slider.GetComponent<Slider> ().value);
+	}
+
+	[Fact]
 	public void StoppingAtTheLastStopCompletesTheLevel ()
 	{
 		MakeTram (0);
@@ -155,6 +167,12 @@ public class TramTests : SceneTest
 		Make ("Canvas").tag = "canvas";
 		MakeStop ("Stop 1", 0);
 		slider.GetComponent<Slider> ().value = 0.5f;
+		GameObject car = Solid ("Car", 0, 0, 0);
+		car.tag = "traffic1";
+		Host.Frame ();
+		car.transform.position = new Vector3 (5, 0, 0);
+		Host.Frame ();
+		Assert.Equal ("", PlayerPrefs.GetString ("levelState"));
 		tram.GetComponent<hoMove> ().speed = 10;
 		Host.Run (0.5f);
 		Assert.Equal ("falied", PlayerPrefs.GetString ("levelState"));

@@ -23,11 +23,9 @@ public class TruckTests : SceneTest
 		return pedal;
 	}
 
-	[Fact]
-	public void HudStartsTheLevelsTruckAndWorksItsPedals ()
+	HudCameraScript MakeHud (int level, Camera camera)
 	{
-		PlayerPrefs.SetInt ("level", 4);
-		Camera camera = MakeCamera ();
+		PlayerPrefs.SetInt ("level", level);
 		HudCameraScript hud = Make ("HUD").AddComponent<HudCameraScript> ();
 		hud.HudCamera = camera;
 		hud.Truck_oil = MakeTruck ("Oil Truck", -5);
@@ -44,6 +42,14 @@ public class TruckTests : SceneTest
 		hud.busStartClip = new AudioClip { name = "engine start" };
 		hud.busSoundClip = new AudioClip { name = "engine" };
 		Host.Frame ();
+		return hud;
+	}
+
+	[Fact]
+	public void HudStartsTheLevelsTruckAndWorksItsPedals ()
+	{
+		Camera camera = MakeCamera ();
+		HudCameraScript hud = MakeHud (4, camera);
 		DriveScript drive = hud.Truck_car.transform.FindChild ("TruckFront").GetComponent<DriveScript> ();
 		Assert.Same (drive, hud.driveScript);
 
@@ -58,6 +64,8 @@ public class TruckTests : SceneTest
 		Assert.Equal (1, drive.accelerator);
 		Assert.True (drive.raceOn);
 		Assert.False (hud.startButtonHelp.activeSelf);
+		TouchAt (camera, hud.gearButton, TouchPhase.Ended, 1);
+		Assert.True (drive.raceOn);
 		TouchAt (camera, hud.breakButton, TouchPhase.Began);
 		Assert.True (Logged ("Car Truck audio: PlayOneShot brake"));
 		float z = drive.transform.position.z;
@@ -70,10 +78,20 @@ public class TruckTests : SceneTest
 		drive.accelerator = 1;
 		Host.Frame ();
 		Assert.True (drive.transform.position.z > z);
+		TouchAt (camera, hud.raceButton, TouchPhase.Began);
+		TouchAt (camera, Make ("Empty Screen"), TouchPhase.Ended);
+		Assert.False (drive.raceOn);
 
 		Assert.False (Logged ("PlayOneShot horn"));
 		Click (At (camera, hud.hornButton), At (camera, hud.hornButton));
 		Assert.True (Logged ("Car Truck audio: PlayOneShot horn"));
+	}
+
+	[Fact]
+	public void HudTakesTheOilTruckOnTheOtherLevels ()
+	{
+		HudCameraScript hud = MakeHud (2, MakeCamera ());
+		Assert.Same (hud.Truck_oil.transform.FindChild ("TruckFront").GetComponent<DriveScript> (), hud.driveScript);
 	}
 
 	[Fact]
