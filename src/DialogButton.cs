@@ -89,7 +89,7 @@ public class DialogButton : MonoBehaviour
 				oldPosition = transform.position;
 				oldScale = transform.localScale;
 
-		render= gameObject.GetComponent<SpriteRenderer>().renderer as SpriteRenderer;
+		render= gameObject.GetComponent<SpriteRenderer>();
 
 	}
 	public void Reset()

@@ -117,7 +117,7 @@ public class HudCameraScript : MonoBehaviour {
 		
 		// Replaces the inspector value with the script on the chosen truck's TruckFront. All pedal
 		// input from here on goes to it.
-		driveScript = (DriveScript_OilTAnker)Truck.transform.FindChild ("TruckFront").GetComponent ("DriveScript_OilTAnker");
+		driveScript = Truck.transform.FindChild ("TruckFront").GetComponent<DriveScript_OilTAnker> ();
 		if (driveScript != null) 
 		{
 			Debug.Log ("Drive script working");
