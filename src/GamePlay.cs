@@ -9,7 +9,7 @@ public class GamePlay : MonoBehaviour
 	bool FirstTime ;
 	public GameObject Tram;
 	public Text SpeedoMeter;
-	int MyConvertor;
+	int speedoMeterValue;
 	float ActualSpeed;
 	public GameObject Bar;
 	public GameObject Sliderr;
@@ -60,27 +60,26 @@ public class GamePlay : MonoBehaviour
 		// gives 3, below 0.7 gives 6, up to 1 gives 10.
 		if (Sliderr.activeInHierarchy) {
 			float speedValue = Sliderr.GetComponent<Slider>().value;
-			float a = Sliderr.GetComponent<Slider>().value;
 			
-			if (a == 0) {
+			if (speedValue == 0) {
 				Tram.GetComponent<hoMove> ().ChangeSpeed (0);
 				TramSound.SetActive(false);
-			} else if (a > 0 && a < 0.4) {
+			} else if (speedValue > 0 && speedValue < 0.4) {
 				Tram.GetComponent<hoMove> ().ChangeSpeed (3);
 				TramSound.SetActive(true);
-			} else if (a >= 0.4 && a < 0.7) {
+			} else if (speedValue >= 0.4 && speedValue < 0.7) {
 				Tram.GetComponent<hoMove> ().ChangeSpeed (6);
 				TramSound.SetActive(true);
-			} else if (a >= 0.7 && a <= 1) {
+			} else if (speedValue >= 0.7 && speedValue <= 1) {
 				Tram.GetComponent<hoMove> ().ChangeSpeed (10);
 				TramSound.SetActive(true);
 			}
 			// Display scale is 120 at full slider, rounded up; for example 0.5 shows 60 and 0.51
 			// shows 62.
-			ActualSpeed = a * 120;
-			MyConvertor = (int)Mathf.Ceil (ActualSpeed);
-			SpeedoMeter.text = MyConvertor.ToString ();
-			Bar.transform.localScale = new Vector3 (a, 1, 1);
+			ActualSpeed = speedValue * 120;
+			speedoMeterValue = (int)Mathf.Ceil (ActualSpeed);
+			SpeedoMeter.text = speedoMeterValue.ToString ();
+			Bar.transform.localScale = new Vector3 (speedValue, 1, 1);
 		}
 	}
 }
