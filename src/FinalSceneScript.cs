@@ -55,24 +55,24 @@ public GameObject removeAds;
 		void Start () {
 		if (PlayerPrefs.GetString ("levelState") == "completed") {
 			Debug.Log("compleeeeeeeeeeeee");
-			int temp;
+			int nextLevel;
 			int level=PlayerPrefs.GetInt("level");
-				temp=level+1;
+				nextLevel=level+1;
 			if(level==10)
 			{
 				
 				level=1;
-				temp=1;
+				nextLevel=1;
 			}
 			
-			Debug.Log("incremented level:"+temp+" Totoal Unlocked Levels:"+PlayerPrefs.GetInt("UnlockedLevel")+" current Level:"+level);
-			Debug.Log("Setting Level number:"+temp);
+			Debug.Log("incremented level:"+nextLevel+" Totoal Unlocked Levels:"+PlayerPrefs.GetInt("UnlockedLevel")+" current Level:"+level);
+			Debug.Log("Setting Level number:"+nextLevel);
 			// Unlocks only when the finished level is the highest unlocked one, e.g. finishing 3
 			// with UnlockedLevel 3 stores 4. Replaying an earlier level unlocks nothing; level 10
 			// is treated as 1 with next 1.
 			if (level==PlayerPrefs.GetInt("UnlockedLevel"))
 			{
-				PlayerPrefs.SetInt("UnlockedLevel", temp);
+				PlayerPrefs.SetInt("UnlockedLevel", nextLevel);
 			}
 			PlayerPrefs.Save();
 			}

@@ -66,23 +66,23 @@ public class GameOverDialouge : MonoBehaviour
 		if (PlayerPrefs.GetString ("levelState") == "completed") {
 			Debug.Log ("compleeeeeeeeeeeee");
 
-			int currentLevel;
+			int nextLevel;
 			int levelNumber = PlayerPrefs.GetInt ("level");
-			currentLevel = levelNumber + 1;
+			nextLevel = levelNumber + 1;
 			// After level 10 the next level wraps to 1, and levelNumber is reset too, so the
 			// unlock check below compares against 1 rather than 10.
 			if (levelNumber == 10) {
 				levelNumber = 1;
-				currentLevel = 1;
+				nextLevel = 1;
 			}
-			Debug.Log ("incremented level:" + currentLevel + " Totoal Unlocked Levels:" + PlayerPrefs.GetInt ("UnlockedLevel") + " current Level:" + levelNumber);
+			Debug.Log ("incremented level:" + nextLevel + " Totoal Unlocked Levels:" + PlayerPrefs.GetInt ("UnlockedLevel") + " current Level:" + levelNumber);
 		
-			Debug.Log ("Setting Level number:" + currentLevel);
+			Debug.Log ("Setting Level number:" + nextLevel);
 		
 			// Unlocks only when the finished level is the highest unlocked one; replaying an
 			// earlier level leaves progress alone. Example: level 3 done with 3 unlocked stores 4.
 			if (levelNumber == PlayerPrefs.GetInt ("UnlockedLevel")) {
-				PlayerPrefs.SetInt ("UnlockedLevel", currentLevel);
+				PlayerPrefs.SetInt ("UnlockedLevel", nextLevel);
 			}
 			PlayerPrefs.Save ();
 		
