@@ -51,11 +51,11 @@ public class TrafficSpawner : MonoBehaviour {
 	{
 		// The integer Random.Range excludes the max, giving index 0 or 1, so each array needs at
 		// least two entries.
-		int temp=Random.Range(0,2);
+		int carIndex=Random.Range(0,2);
 		
 		
 		// Clones at the template's own pose, and enabling hoMove on the clone starts it moving.
-		GameObject car = Instantiate(traffic_Object[temp], traffic_Object[temp].transform.position,traffic_Object[temp].transform.rotation)as GameObject;
+		GameObject car = Instantiate(traffic_Object[carIndex], traffic_Object[carIndex].transform.position,traffic_Object[carIndex].transform.rotation)as GameObject;
 		
 		car.gameObject.transform.parent=traffic_parent.transform;
 		car.GetComponent<hoMove>().enabled=true;
@@ -64,10 +64,10 @@ public class TrafficSpawner : MonoBehaviour {
 	}
 	void Traffic_second()
 	{
-		int temp2=Random.Range(0,2);
+		int carIndex2=Random.Range(0,2);
 		
 		
-		GameObject car2 = Instantiate(traffic_Object2[temp2], traffic_Object2[temp2].transform.position,traffic_Object2[temp2].transform.rotation)as GameObject;
+		GameObject car2 = Instantiate(traffic_Object2[carIndex2], traffic_Object2[carIndex2].transform.position,traffic_Object2[carIndex2].transform.rotation)as GameObject;
 		
 		car2.gameObject.transform.parent=traffic_parent.transform;
 		car2.GetComponent<hoMove>().enabled=true;
