@@ -141,14 +141,10 @@ public class HudCameraScript : MonoBehaviour {
 				{
 					touchBegainFunctions(hit);
 				}
-				if(touch.phase == TouchPhase.Ended)
-				{
-					touchEndFunctions(hit);
-				}
 				
 			}
-			// A touch that ends off every collider still releases the pedals.
-			else if(touch.phase == TouchPhase.Ended)
+			// An ending touch is handled whether or not it lands on a collider.
+			if(touch.phase == TouchPhase.Ended)
 			{
 				touchEndFunctions(hit);
 			}
